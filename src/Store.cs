@@ -9,6 +9,20 @@ public class Store : MonoBehaviour
 	public static GUITexture buyNoads,buyminiPack,buyboosterPack,buyproPack,buysuperPack,buymegaPack,buyultraPack,buyhugePack;
 	public static bool  onTimeclick;
 	bool mgamesclicked;
+	void OnEnable ()
+	{
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+	}
+	void OnDisable ()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
 	void  Start ()
 	{
 		print("this is store");

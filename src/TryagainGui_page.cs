@@ -36,8 +36,8 @@ public class TryagainGui_page : MonoBehaviour
 				
 				UpgradeNoww=GUIItils.FindAndFit("upragdebtn");
 		
-		AchiGui=GUIUtils.FindAndFit("AchivGui");
-		leadrGui=GUIUtils.FindAndFit("LeadrBoardGUI");
+		AchiGui=GUIItils.FindAndFit("AchivGui");
+		leadrGui=GUIItils.FindAndFit("LeadrBoardGUI");
 		PromiseAdsManager.Instance.ShowAd(GameState.LEVEL_COMPLETE);
 					
 		Invoke("addDelayLCompl", 1);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Loading : MonoBehaviour
+{
+	public static bool loadNow;
+	public static string levelName;
+}

@@ -1,0 +1,13 @@
+// The PlayerPrefs keys.
+public class gameEnum
+{
+	public const string TotalCoins = "TotalCoins";
+	public const string NoAds = "NoAds";
+	public const string miniPack = "miniPack";
+	public const string boosterPack = "boosterPack";
+	public const string proPack = "proPack";
+	public const string superPack = "superPack";
+	public const string megaPack = "megaPack";
+	public const string ultraPack = "ultraPack";
+	public const string hugePack = "hugePack";
+}
