@@ -56,7 +56,7 @@ public static class Host
 		return script;
 	}
 
-	// A blank texture at a place of its own: a tenth of the screen in a cell of a five by five grid.
+	// A blank texture at a place of its own: 80 by 48 (a tenth of the 800 by 480 layout) in a cell of a five by five grid.
 	static GameObject Place (string name)
 	{
 		GameObject o = new GameObject (name);
