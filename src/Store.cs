@@ -26,29 +26,29 @@ public class Store : MonoBehaviour
 	void  Start ()
 	{
 		print("this is store");
-		Optionsbg=GUIItils.FindAndFit("Optionsbg");
-		Noads=GUIItils.FindAndFit("Noads");
-		minipack=GUIItils.FindAndFit("minipack");
-		superpack=GUIItils.FindAndFit("superpack");
-		boosterpack=GUIItils.FindAndFit("boosterpack");
-		hugepack=GUIItils.FindAndFit("hugepack");
-		megapack=GUIItils.FindAndFit("megapack");
-		ultrapack=GUIItils.FindAndFit("ultrapack");
-		storebg=GUIItils.FindAndFit("storebg");
-		Propack=GUIItils.FindAndFit("Propack");
-		storeTitle=GUIItils.FindAndFit("storeTitle");
-		storeTitle1=GUIItils.FindAndFit("storeTitle1");
-		BackBtn=GUIItils.FindAndFit("BackBtn");	Gplus=GUIItils.FindAndFit("Gplus");
-		facebook=GUIItils.FindAndFit("facebook");
+		Optionsbg=GUIUtils.FindAndFit("Optionsbg");
+		Noads=GUIUtils.FindAndFit("Noads");
+		minipack=GUIUtils.FindAndFit("minipack");
+		superpack=GUIUtils.FindAndFit("superpack");
+		boosterpack=GUIUtils.FindAndFit("boosterpack");
+		hugepack=GUIUtils.FindAndFit("hugepack");
+		megapack=GUIUtils.FindAndFit("megapack");
+		ultrapack=GUIUtils.FindAndFit("ultrapack");
+		storebg=GUIUtils.FindAndFit("storebg");
+		Propack=GUIUtils.FindAndFit("Propack");
+		storeTitle=GUIUtils.FindAndFit("storeTitle");
+		storeTitle1=GUIUtils.FindAndFit("storeTitle1");
+		BackBtn=GUIUtils.FindAndFit("BackBtn");	Gplus=GUIUtils.FindAndFit("Gplus");
+		facebook=GUIUtils.FindAndFit("facebook");
 		
-		buyNoads=GUIItils.FindAndFit("pack1_buy");
-		buyminiPack=GUIItils.FindAndFit("pack2_buy");
-		buyboosterPack=GUIItils.FindAndFit("pack3_buy");
-		buyproPack=GUIItils.FindAndFit("pack4_buy");
-		buysuperPack=GUIItils.FindAndFit("pack5_buy");
-		buymegaPack=GUIItils.FindAndFit("pack6_buy");
-		buyultraPack=GUIItils.FindAndFit("pack7_buy");
-		buyhugePack=GUIItils.FindAndFit("pack8_buy");
+		buyNoads=GUIUtils.FindAndFit("pack1_buy");
+		buyminiPack=GUIUtils.FindAndFit("pack2_buy");
+		buyboosterPack=GUIUtils.FindAndFit("pack3_buy");
+		buyproPack=GUIUtils.FindAndFit("pack4_buy");
+		buysuperPack=GUIUtils.FindAndFit("pack5_buy");
+		buymegaPack=GUIUtils.FindAndFit("pack6_buy");
+		buyultraPack=GUIUtils.FindAndFit("pack7_buy");
+		buyhugePack=GUIUtils.FindAndFit("pack8_buy");
 	
 		iTween.MoveTo(storeTitle.gameObject, iTween.Hash("y", .84f,"time",1.5f));
 		iTween.MoveTo(storeTitle1.gameObject, iTween.Hash("y",0f,"time",1));

@@ -21,7 +21,7 @@ public class TryagainGui_page : MonoBehaviour
 		mee = this;
 		runonce = true;
 		fromfail = true;
-		fbBtns = GUIItils.FindAndFit("facebooks");
+		fbBtns = GUIUtils.FindAndFit("facebooks");
 		showupgradefromtry = false;
 		
 		Playareacontrols = GameObject.Find ("NewPlayareabtns");
@@ -34,10 +34,10 @@ public class TryagainGui_page : MonoBehaviour
 				MoreGui.pixelInset=new Rect(0, (Screen.height/200), (Screen.width/15), (Screen.width/15));
 				tryfade.pixelInset=new Rect(0, (Screen.height/200), (Screen.width/10), (Screen.width/15));
 				
-				UpgradeNoww=GUIItils.FindAndFit("upragdebtn");
+				UpgradeNoww=GUIUtils.FindAndFit("upragdebtn");
 		
-		AchiGui=GUIItils.FindAndFit("AchivGui");
-		leadrGui=GUIItils.FindAndFit("LeadrBoardGUI");
+		AchiGui=GUIUtils.FindAndFit("AchivGui");
+		leadrGui=GUIUtils.FindAndFit("LeadrBoardGUI");
 		PromiseAdsManager.Instance.ShowAd(GameState.LEVEL_COMPLETE);
 					
 		Invoke("addDelayLCompl", 1);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUIItils
+public class GUIUtils
 {
 	// the screen that the pages' insets are laid out for
 	const float layoutWidth = 800, layoutHeight = 480;
