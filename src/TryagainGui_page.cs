@@ -13,7 +13,7 @@ public class TryagainGui_page : MonoBehaviour
 	GameObject Playareacontrols;
 	private bool runonce = true;
 	public static bool fromfail;
-	GUITexture UpgradeNoww;
+	GUITexture UpgradeNow;
 	public static bool showupgradefromtry;
 	public static TryagainGui_page mee = null;
 	void  Start ()
@@ -34,7 +34,7 @@ public class TryagainGui_page : MonoBehaviour
 				MoreGui.pixelInset=new Rect(0, (Screen.height/200), (Screen.width/15), (Screen.width/15));
 				tryfade.pixelInset=new Rect(0, (Screen.height/200), (Screen.width/10), (Screen.width/15));
 				
-				UpgradeNoww=GUIUtils.FindAndFit("upragdebtn");
+				UpgradeNow=GUIUtils.FindAndFit("upragdebtn");
 		
 		AchiGui=GUIUtils.FindAndFit("AchivGui");
 		leadrGui=GUIUtils.FindAndFit("LeadrBoardGUI");
@@ -85,7 +85,7 @@ public class TryagainGui_page : MonoBehaviour
 			print ("tryMeny");
 		}
 
-		if(UpgradeNoww.GetScreenRect().Contains(position))
+		if(UpgradeNow.GetScreenRect().Contains(position))
 		{
 			Loading.loadNow=false;
 			Loading.levelName = "NewMenu";
