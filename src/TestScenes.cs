@@ -12,7 +12,7 @@ public class TestScenes : MonoBehaviour {
 	
 	}
 	
-	void OnGui () {
+	void OnGUI () {
 	}
 
 }
